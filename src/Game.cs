@@ -150,32 +150,38 @@ namespace IrrTrainer
 		/// </summary>
 		public void FillUpWorklist()
 		{
-			StringCollection baseForms = verbSet.BaseForms;
+			// A copy, so the VerbSet's own base forms stay as they are.
+			ArrayList baseForms = new ArrayList(verbSet.BaseForms);
 
 			//Remove verbs already in the worklist from the base forms pool
 			foreach (String s in worklist)
 			{
-				// StringCollection.Remove drops only the first match, so a pool holding a verb
+				// ArrayList.Remove drops only the first match, so a pool holding a verb
 				// twice keeps one copy.
 				baseForms.Remove(s);
 			}
 
 			// When the remaining pool fits in the free space, every remaining verb is taken once;
-			// any space still left is then filled by the sampling loop below from the same pool.
+			// any space still left is then filled by the sampling loop below from the whole set.
 			if (baseForms.Count <= Size - worklist.Count)
 			{
 				worklist.AddRange(baseForms);
+				baseForms = new ArrayList(verbSet.BaseForms);
 			}
 
 			{
 				//Add random sample of verbs to the worklist until it equals size
 				Random rnd = new Random();
-				// Sampling here does not skip verbs already drawn, so the worklist can hold
-				// duplicates; an empty pool with space left makes Next(0) return 0 and the index
-				// lookup throws.
+				// Each verb drawn leaves the pool, so a verb comes again only after the pool has
+				// run out and is refilled with the whole set, which happens only when the set is
+				// smaller than the game.
 				while (worklist.Count < Size)
 				{
-					worklist.Add(baseForms[rnd.Next(baseForms.Count)]);
+					if (baseForms.Count == 0)
+						baseForms = new ArrayList(verbSet.BaseForms);
+					int i = rnd.Next(baseForms.Count);
+					worklist.Add(baseForms[i]);
+					baseForms.RemoveAt(i);
 				}
 			}
 		}
