@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml;
 
 namespace IrrTrainer
@@ -15,6 +16,10 @@ namespace IrrTrainer
 		/// </summary>
 		private const string verbsFile = "./Data/verbs.xml";
 		/// <summary>
+		/// All high score lists, kept between runs.
+		/// </summary>
+		private const string highScoreFile = "./Data/highscores.dat";
+		/// <summary>
 		/// PlaySound flag: return at once while the sound plays.
 		/// </summary>
 		private const int SND_ASYNC = 0x0001;
@@ -26,6 +31,10 @@ namespace IrrTrainer
 		/// The verb list, as read from verbsFile.
 		/// </summary>
 		private static XmlDocument document = new XmlDocument();
+		/// <summary>
+		/// The high score lists (HighScore), keyed by the kind of game, its size and whether the past participle is included.
+		/// </summary>
+		private static Hashtable highScores;
 
 		/// <summary>
 		/// Loads the verbs, asks the player's name and shows the menu until 0 or the end of input.
@@ -34,6 +43,7 @@ namespace IrrTrainer
 		{
 			document.Load(verbsFile);
 			VerbSetDefinition.SetCompleteSet(document);
+			highScores = (Hashtable) Load(highScoreFile) ?? new Hashtable();
 			try
 			{
 				string player = Ask("Your name: ");
@@ -44,6 +54,8 @@ namespace IrrTrainer
 						return;
 					if (choice == "1")
 						Play(Game.Kind.SimpleMatch, player);
+					if (choice == "3")
+						NewVerbSet();
 				}
 			}
 			catch (EndOfStreamException)
@@ -79,8 +91,8 @@ namespace IrrTrainer
 		/// </summary>
 		private static VerbSetDefinition ChooseVerbSet()
 		{
-			ArrayList definitions = new ArrayList();
-			definitions.Add(VerbSetDefinition.CompleteSet);
+			ArrayList definitions = VerbSetDefinition.LoadVerbSetDefinitions();
+			definitions.Insert(0, VerbSetDefinition.CompleteSet);
 			for (int i = 0; i < definitions.Count; i++)
 				Console.WriteLine((i + 1) + " " + ((VerbSetDefinition) definitions[i]).Name);
 			return (VerbSetDefinition) definitions[AskNumber("Verb set: ", definitions.Count) - 1];
@@ -124,6 +136,78 @@ namespace IrrTrainer
 				Console.WriteLine("      *    '    *");
 				Win32PlaySoundClass.PlaySound_DllImport("SystemExclamation", IntPtr.Zero, SND_ALIAS | SND_ASYNC);
 			}
+			ShowHighScore(game, player);
+		}
+
+		/// <summary>
+		/// Enters the game's score in its high score list when it is one, and prints the list.
+		/// </summary>
+		private static void ShowHighScore(Game game, string player)
+		{
+			string key = game.Type + " " + game.Size + " " + game.PastParticiple;
+			HighScore highScore = (HighScore) highScores[key];
+			if (highScore == null)
+				highScores[key] = highScore = new HighScore(game.Type, game.Size, game.PastParticiple);
+			if (highScore.IsHighScore(game.CorrectAnswersTotal))
+			{
+				Console.WriteLine("A new high score!");
+				highScore.Add(game.CorrectAnswersTotal, player);
+				Store(highScoreFile, highScores);
+			}
+
+			Console.WriteLine(game.Type + ": " + highScore);
+			for (int i = 0; i < highScore.Count; i++)
+			{
+				int score;
+				string name;
+				highScore.GetEntry(i, out score, out name);
+				Console.WriteLine((i + 1) + ". " + name + " " + score);
+			}
+		}
+
+		/// <summary>
+		/// Asks a new verb set's name and base forms and stores it, leaving out the verbs the complete set doesn't hold.
+		/// </summary>
+		private static void NewVerbSet()
+		{
+			VerbSetDefinition definition = new VerbSetDefinition(Ask("Name of the new verb set: "));
+			foreach (string word in Ask("Its base forms, with commas between them: ").Split(','))
+			{
+				if (VerbSetDefinition.CompleteSet.Contains(word.Trim()))
+					definition.Add(word.Trim());
+				else
+					Console.WriteLine("'" + word.Trim() + "' is not a known verb and is left out.");
+			}
+
+			if (definition.Name == "")
+				Console.WriteLine("A verb set needs a name: nothing stored.");
+			else if (definition.Verbs.Count == 0)
+				Console.WriteLine("No known verb: nothing stored.");
+			else
+			{
+				definition.Store();
+				Console.WriteLine("Verb set " + definition.Name + " stored with " + definition.Verbs.Count + " verbs.");
+			}
+		}
+
+		/// <summary>
+		/// Reads what was stored in the file with BinaryFormatter, or null when there is no such file.
+		/// </summary>
+		private static object Load(string file)
+		{
+			if (!File.Exists(file))
+				return null;
+			using (FileStream fileStream = File.OpenRead(file))
+				return new BinaryFormatter().Deserialize(fileStream);
+		}
+
+		/// <summary>
+		/// Stores the object in the file with BinaryFormatter.
+		/// </summary>
+		private static void Store(string file, object graph)
+		{
+			using (FileStream fileStream = File.Create(file))
+				new BinaryFormatter().Serialize(fileStream, graph);
 		}
 
 		/// <summary>
