@@ -218,6 +218,10 @@ namespace IrrTrainer
 			// with 1 free place none.
 			int fillUp = (int) ((Size - worklist.Count) * fraction);
 
+			// Only the pool's verbs not in the worklist yet count; the pool is the caller's own new collection.
+			foreach (String s in worklist)
+				pool.Remove(s);
+
 			if (pool.Count <= fillUp)
 			{
 				foreach (String s in pool)
@@ -229,8 +233,8 @@ namespace IrrTrainer
 			}
 
 
-			// The counter advances only when a new verb is added, so the loop needs at least
-			// fillUp pool entries not yet in the worklist to end.
+			// The counter advances only when a new verb is added; the pool holds more than fillUp
+			// verbs not yet in the worklist, so the loop ends.
 			for(int i = 0; i < fillUp; )
 			{
 				String verb = pool[rnd.Next(pool.Count)];

@@ -54,6 +54,8 @@ namespace IrrTrainer
 						return;
 					if (choice == "1")
 						Play(Game.Kind.SimpleMatch, player);
+					if (choice == "2")
+						Play(Game.Kind.Training, player);
 					if (choice == "3")
 						NewVerbSet();
 				}
@@ -107,7 +109,16 @@ namespace IrrTrainer
 			int size = AskNumber("Number of verbs: ", int.MaxValue);
 			bool pastParticiple = Ask("Include the past participle (y/n)? ").ToLower().StartsWith("y");
 			Game game = new Game(kind, size, pastParticiple, verbSet);
-			game.FillUpWorklist();
+			// A training is built from the player's own statistics, one file per player name.
+			string statisticsFile = "./Data/" + player + ".stat";
+			TrainingStatistics statistics = null;
+			if (kind == Game.Kind.Training)
+			{
+				statistics = (TrainingStatistics) Load(statisticsFile) ?? new TrainingStatistics();
+				game.CreateWorklistForTraining(statistics);
+			}
+			else
+				game.FillUpWorklist();
 
 			while (!game.Finished)
 			{
@@ -122,8 +133,13 @@ namespace IrrTrainer
 				if (pastParticiple && AskForm(game, 3, "Past participle: "))
 					correctAnswers++;
 				game.AddCorrectAnswers(correctAnswers);
-				Console.WriteLine(game.AnswerCompletelyCorrect(correctAnswers) ? "All right!" : "Not quite.");
+				bool completelyCorrect = game.AnswerCompletelyCorrect(correctAnswers);
+				Console.WriteLine(completelyCorrect ? "All right!" : "Not quite.");
+				if (statistics != null)
+					statistics.AddResult(game.CurrentVerb, completelyCorrect);
 			}
+			if (statistics != null)
+				Store(statisticsFile, statistics);
 
 			Console.WriteLine();
 			Console.WriteLine("Score: " + game.CorrectAnswersTotal + " of " + game.CorrectAnswersPossible);
