@@ -161,14 +161,6 @@ namespace IrrTrainer
 				baseForms.Remove(s);
 			}
 
-			// When the remaining pool fits in the free space, every remaining verb is taken once;
-			// any space still left is then filled by the sampling loop below from the whole set.
-			if (baseForms.Count <= Size - worklist.Count)
-			{
-				worklist.AddRange(baseForms);
-				baseForms = new ArrayList(verbSet.BaseForms);
-			}
-
 			{
 				//Add random sample of verbs to the worklist until it equals size
 				Random rnd = new Random();
