@@ -122,11 +122,16 @@ namespace IrrTrainer
 				// file.
 				binaryFormatter.Binder = new DefinitionBinder();
 				
-				list.Add(
-					binaryFormatter.Deserialize(fileStream)
-				);
-
-				fileStream.Close();
+				try
+				{
+					list.Add(
+						binaryFormatter.Deserialize(fileStream)
+					);
+				}
+				finally
+				{
+					fileStream.Close();
+				}
 			}
 
 			return list;
