@@ -161,20 +161,17 @@ namespace IrrTrainer
 				baseForms.Remove(s);
 			}
 
+			//Add random sample of verbs to the worklist until it equals size
+			// Each verb drawn leaves the pool, so a verb comes again only after the pool has
+			// run out and is refilled with the whole set, which happens only when the set is
+			// smaller than the game.
+			while (worklist.Count < Size)
 			{
-				//Add random sample of verbs to the worklist until it equals size
-				Random rnd = new Random();
-				// Each verb drawn leaves the pool, so a verb comes again only after the pool has
-				// run out and is refilled with the whole set, which happens only when the set is
-				// smaller than the game.
-				while (worklist.Count < Size)
-				{
-					if (baseForms.Count == 0)
-						baseForms = new ArrayList(verbSet.BaseForms);
-					int i = rnd.Next(baseForms.Count);
-					worklist.Add(baseForms[i]);
-					baseForms.RemoveAt(i);
-				}
+				if (baseForms.Count == 0)
+					baseForms = new ArrayList(verbSet.BaseForms);
+				int i = rnd.Next(baseForms.Count);
+				worklist.Add(baseForms[i]);
+				baseForms.RemoveAt(i);
 			}
 		}
 
