@@ -26,9 +26,9 @@ namespace IrrTrainer
         {
             this.vsd = vsd;
             
-            XmlElement xidioms = document.DocumentElement;
+            XmlElement xverbs = document.DocumentElement;
 
-            XmlNodeList idioms = xidioms.ChildNodes;
+            XmlNodeList verbNodes = xverbs.ChildNodes;
 
             string baseForm;
             string pastForm;
@@ -37,17 +37,17 @@ namespace IrrTrainer
 
             IrrVerb currentVerb;
             
-            foreach(XmlNode xidiom in idioms)
+            foreach(XmlNode xverb in verbNodes)
             {
-                baseForm = xidiom.SelectSingleNode("base_form").InnerText;
+                baseForm = xverb.SelectSingleNode("base_form").InnerText;
 
                 // Each base form is looked up in the definition, so an exclude definition keeps
                 // every verb it does not list.
                 if(this.vsd.Contains(baseForm))
                 {
-                    pastForm = xidiom.SelectSingleNode("past_form").InnerText;
-                    pastPart = xidiom.SelectSingleNode("past_participle").InnerText;
-                    german = xidiom.SelectSingleNode("german").InnerText;
+                    pastForm = xverb.SelectSingleNode("past_form").InnerText;
+                    pastPart = xverb.SelectSingleNode("past_participle").InnerText;
+                    german = xverb.SelectSingleNode("german").InnerText;
 
                     currentVerb = new IrrVerb(baseForm, pastForm, pastPart, german);
 

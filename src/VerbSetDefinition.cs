@@ -77,13 +77,13 @@ namespace IrrTrainer
 		{
 			VerbSetDefinition.complete = new VerbSetDefinition("Complete");
 			
-			XmlElement xidioms = document.DocumentElement;
+			XmlElement xverbs = document.DocumentElement;
 
-			XmlNodeList idioms = xidioms.ChildNodes;
+			XmlNodeList verbNodes = xverbs.ChildNodes;
 
-			foreach (XmlNode xidiom in idioms)
+			foreach (XmlNode xverb in verbNodes)
 			{
-				VerbSetDefinition.complete.Add(xidiom.SelectSingleNode("base_form").InnerText);
+				VerbSetDefinition.complete.Add(xverb.SelectSingleNode("base_form").InnerText);
 			}
 		}
 		
