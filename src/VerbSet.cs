@@ -81,7 +81,7 @@ namespace IrrTrainer
                 }
                 else
                 {
-                    throw new ArgumentException(value.ToString() + "not in VerbSet!");
+                    throw new ArgumentException(value + "not in VerbSet!");
                 }
             }
         }
